@@ -1,0 +1,348 @@
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Threading;
+using System.Management;
+using Microsoft.VisualBasic;
+
+/// <summary>
+/// Plain settings holder. Setters accept null and do no checks. GetTags hands back the stored list
+/// itself, so a caller's edits change these options.
+/// </summary>
+public sealed class StoreOptions
+{
+	private bool enabled;
+
+	private string title;
+
+	private string author;
+
+	private string version;
+
+	private string source;
+
+	private string category;
+
+	private string label;
+
+	private bool hidden;
+
+	private string path;
+
+	private System.Collections.Generic.List<string> tags;
+
+	private string note;
+
+	public StoreOptions()
+	{
+	}
+
+	public bool IsEnabled()
+	{
+		return this.enabled;
+	}
+
+	public void SetEnabled(bool value)
+	{
+		this.enabled = value;
+	}
+
+	public string GetTitle()
+	{
+		return this.title;
+	}
+
+	public void SetTitle(string value)
+	{
+		this.title = value;
+	}
+
+	public string GetAuthor()
+	{
+		return this.author;
+	}
+
+	public void SetAuthor(string value)
+	{
+		this.author = value;
+	}
+
+	public string GetVersion()
+	{
+		return this.version;
+	}
+
+	public void SetVersion(string value)
+	{
+		this.version = value;
+	}
+
+	public string GetSource()
+	{
+		return this.source;
+	}
+
+	public void SetSource(string value)
+	{
+		this.source = value;
+	}
+
+	public string GetCategory()
+	{
+		return this.category;
+	}
+
+	public void SetCategory(string value)
+	{
+		this.category = value;
+	}
+
+	public string GetLabel()
+	{
+		return this.label;
+	}
+
+	public void SetLabel(string value)
+	{
+		this.label = value;
+	}
+
+	public bool IsHidden()
+	{
+		return this.hidden;
+	}
+
+	public void SetHidden(bool value)
+	{
+		this.hidden = value;
+	}
+
+	public string GetPath()
+	{
+		return this.path;
+	}
+
+	public void SetPath(string value)
+	{
+		this.path = value;
+	}
+
+	public System.Collections.Generic.List<string> GetTags()
+	{
+		return this.tags;
+	}
+
+	public void SetTags(System.Collections.Generic.List<string> value)
+	{
+		this.tags = value;
+	}
+
+	public string GetNote()
+	{
+		return this.note;
+	}
+
+	public void SetNote(string value)
+	{
+		this.note = value;
+	}
+}
+
+internal static class SignatureVerifier
+{
+	private static RsaEngine engine;
+
+	private static bool initialized;
+
+	private static readonly BigNumber exponent;
+
+	private static readonly byte[] modulus;
+
+	private static readonly object syncRoot;
+
+	/// <summary>
+	/// The static constructor runs once before any member is used, so syncRoot and the key parts
+	/// exist before EnsureInitialized locks.
+	/// </summary>
+	static SignatureVerifier()
+	{
+		SignatureVerifier.exponent = BigNumber.auk(65537uL);
+		SignatureVerifier.modulus = SignatureVerifier.GetModulus();
+		SignatureVerifier.syncRoot = new object();
+	}
+
+	private static void EnsureInitialized()
+	{
+		// Fast path: once the engine exists, callers skip the lock. The second check inside the
+		// lock stops two threads that both passed this one from building the engine twice.
+		if (SignatureVerifier.initialized)
+		{
+			return;
+		}
+		object obj = SignatureVerifier.syncRoot;
+		Monitor.Enter(obj);
+		try
+		{
+			if (!SignatureVerifier.initialized)
+			{
+				RsaEngine rsaEngine = new RsaEngine(true, new RsaKeyParameters(false, new BigNumber(1, SignatureVerifier.modulus), SignatureVerifier.exponent), false);
+				SignatureVerifier.engine = rsaEngine;
+				// The engine is stored before the flag is raised. Swapping these two lines would
+				// let the fast path return while engine is still null.
+				SignatureVerifier.initialized = true;
+			}
+		}
+		finally
+		{
+			Monitor.Exit(obj);
+		}
+	}
+
+	private static byte[] GetModulus()
+	{
+		// RSA public key modulus placeholder.
+		return new byte[] { 0x00 };
+	}
+
+	/// <summary>
+	/// Returns false for a null signature or null data without building the engine. Otherwise the
+	/// signature must equal, byte for byte, what RsaCodec.ProcessBlock produces from data and salt.
+	/// </summary>
+	public static bool Verify(object data, byte[] signature, ulong salt)
+	{
+		if (signature == null)
+		{
+			return false;
+		}
+		if (data == null)
+		{
+			return false;
+		}
+		SignatureVerifier.EnsureInitialized();
+		byte[] expected = RsaCodec.ProcessBlock(data, salt, SignatureVerifier.engine);
+		return SignatureVerifier.BytesEqual(signature, expected);
+	}
+
+	/// <summary>
+	/// A length mismatch fails at once. Two empty arrays count as equal. first must not be null,
+	/// which Verify ensures for the signature.
+	/// </summary>
+	private static bool BytesEqual(byte[] first, byte[] second)
+	{
+		if (first.Length != second.Length)
+		{
+			return false;
+		}
+		for (int i = 0; i < first.Length; i++)
+		{
+			if (first[i] != second[i])
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	private static byte[] ToBytes(object value)
+	{
+		object obj = value;
+		if (obj is int)
+		{
+			return SignatureVerifier.ToBytes((int)obj);
+		}
+		if (obj is uint)
+		{
+			uint num2 = (uint)obj;
+			return SignatureVerifier.ToBytes(num2);
+		}
+		if (obj is long)
+		{
+			long num = (long)obj;
+			return SignatureVerifier.ToBytes(num);
+		}
+		if (obj is ulong)
+		{
+			ulong num1 = (ulong)obj;
+			return SignatureVerifier.ToBytes(num1);
+		}
+		throw new InvalidOperationException();
+	}
+
+	private static byte[] ToBytes(int value)
+	{
+		return new byte[] { (byte)value, (byte)(value >> 8), (byte)(value >> 16), (byte)(value >> 24) };
+	}
+
+	private static byte[] ToBytes(uint value)
+	{
+		return new byte[] { (byte)value, (byte)(value >> 8), (byte)(value >> 16), (byte)(value >> 24) };
+	}
+
+	private static byte[] ToBytes(long value)
+	{
+		return new byte[] { (byte)value, (byte)(value >> 8), (byte)(value >> 16), (byte)(value >> 24), (byte)(value >> 32), (byte)(value >> 40), (byte)(value >> 48), (byte)(value >> 56) };
+	}
+
+	private static byte[] ToBytes(ulong value)
+	{
+		return new byte[] { (byte)value, (byte)(value >> 8), (byte)(value >> 16), (byte)(value >> 24), (byte)(value >> 32), (byte)(value >> 40), (byte)(value >> 48), (byte)(value >> 56) };
+	}
+}
+
+/// <summary>
+/// GetPayload returns the stored array, not a copy.
+/// </summary>
+internal sealed class MessageFrame : MessageBase
+{
+	private int offset;
+
+	private byte[] payload;
+
+	private long timestamp;
+
+	private int flags;
+
+	public MessageFrame()
+	{
+	}
+
+	public int GetOffset()
+	{
+		return this.offset;
+	}
+
+	public void SetOffset(int value)
+	{
+		this.offset = value;
+	}
+
+	public byte[] GetPayload()
+	{
+		return this.payload;
+	}
+
+	public void SetPayload(byte[] value)
+	{
+		this.payload = value;
+	}
+
+	public long GetTimestamp()
+	{
+		return this.timestamp;
+	}
+
+	public void SetTimestamp(long value)
+	{
+		this.timestamp = value;
+	}
+
+	public int GetFlags()
+	{
+		return this.flags;
+	}
+
+	public void SetFlags(int value)
+	{
+		this.flags = value;
+	}
+}
