@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text;
 using Code.Core.Model;
-using Code.Core.Model.replys;
+using static Code.Core.Model.replys;
 
 public sealed class CommentHtmlBuilder
 {

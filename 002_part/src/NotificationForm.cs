@@ -28,7 +28,7 @@ public sealed class NotificationForm : Form
 
 	private Label idLabel;
 
-	private ProgressTracker messageText;
+	private ArticleFilter messageText;
 
 	public int DisplayInterval = 2000;
 
@@ -213,7 +213,7 @@ public sealed class NotificationForm : Form
 		stayTimer = new Timer(components);
 		hideTimer = new Timer(components);
 		contentPanel = new Panel();
-		messageText = new ProgressTracker(components);
+		messageText = new ArticleFilter(components);
 		timeLabel = new Label();
 		idLabel = new Label();
 		contentPanel.SuspendLayout();
@@ -233,7 +233,7 @@ public sealed class NotificationForm : Form
 		contentPanel.Click += OnNoticeClick;
 		messageText.Font = new Font(StringTable.aog(1012124751), 9f, FontStyle.Underline, GraphicsUnit.Point, 134);
 		messageText.ForeColor = Color.Green;
-		messageText.kh(5);
+		messageText.atp(5);
 		messageText.Location = new Point(15, 11);
 		messageText.MaximumSize = new Size(208, 76);
 		messageText.Name = StringTable.aog(1012124740);

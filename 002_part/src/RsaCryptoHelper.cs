@@ -249,7 +249,7 @@
     {
       var rsaCsp = new RSACryptoServiceProvider();
       //导入公钥
-      RsaKeyLoader.LoadPemPublicKey(rsaCsp,publicKey);
+      rsaCsp.FromXmlString(publicKey);
 
       var bytes    = Encoding.GetEncoding(input_charset).GetBytes(encryptString);
       var signbuf = Convert.FromBase64String(signing);
@@ -269,11 +269,11 @@
     {
       try
       {
-        var hash = ComputeMd5Hash(encryptString, StringTable.Get(-729715364));
+        var hash = ComputeMd5Hash(encryptString, StringTable.aog(-729715364));
         var rsaCsp = new RSACryptoServiceProvider();
         RsaKeyLoader.LoadPublicKey(rsaCsp, publicKey);
         var deformatter = new RSAPKCS1SignatureDeformatter(rsaCsp);
-        deformatter.SetHashAlgorithm(StringTable.Get(-729715376));
+        deformatter.SetHashAlgorithm(StringTable.aog(-729715376));
         var signbuf = Convert.FromBase64String(signing);
         return deformatter.VerifySignature(hash, signbuf);
       }
