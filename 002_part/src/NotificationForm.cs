@@ -197,6 +197,17 @@ public sealed class NotificationForm : Form
 		stayTimer.Interval = DisplayInterval;
 	}
 
+	// Mono adds WS_EX_DLGMODALFRAME (0x1) when ShowIcon is false, and its frame wraps a 2 px height.
+	protected override CreateParams CreateParams
+	{
+		get
+		{
+			CreateParams createParams = base.CreateParams;
+			createParams.ExStyle &= ~0x1;
+			return createParams;
+		}
+	}
+
 	protected override void Dispose(bool disposing)
 	{
 		if (disposing && components != null)

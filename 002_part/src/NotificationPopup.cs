@@ -114,6 +114,17 @@ public sealed class NotificationPopup : Form
         this.waitPopTimer.Interval = this.displayInterval;
     }
 
+    // Mono adds WS_EX_DLGMODALFRAME (0x1) when ShowIcon is false, and its frame wraps a 2 px height.
+    protected override CreateParams CreateParams
+    {
+        get
+        {
+            CreateParams createParams = base.CreateParams;
+            createParams.ExStyle &= ~0x1;
+            return createParams;
+        }
+    }
+
     protected override void Dispose(bool disposing)
     {
         if (disposing && this.components != null)

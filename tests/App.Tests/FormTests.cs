@@ -42,46 +42,38 @@ public class FormTests
         Assert.True(shown);
     }
 
-    // Mono's X11 driver gives an icon-less form (ShowIcon = false) a wrong height once another
-    // form has been shown in the same application domain, so each notice runs in a fresh one.
-    private static void InFreshDomain(CrossAppDomainDelegate test)
+    // Slides up to its height, waits, slides out and hides (a wrapped height, 65538, never
+    // reaches 6); hidden on the timer it keeps its id, and a click frees it.
+    private static void SlidesUpAndOutAndAClickFreesItsId(Form notice, int height, Func<Form> again)
     {
-        AppDomain domain = AppDomain.CreateDomain("notice", null, AppDomain.CurrentDomain.SetupInformation);
-        try
+        PumpUntil(() => notice.Height >= height);
+        Assert.True(notice.Visible);
+        // It stops within one 6 px step past its height.
+        Assert.InRange(notice.Height, height, height + 5);
+        Assert.Null(again());
+        PumpUntil(() => !notice.Visible);
+        Assert.False(notice.Visible);
+        Assert.InRange(notice.Height, 0, 6);
+        Assert.Null(again());
+        Click(notice);
+        using (Form next = again())
         {
-            domain.DoCallBack(test);
-        }
-        finally
-        {
-            AppDomain.Unload(domain);
+            Assert.NotNull(next);
         }
     }
 
     [Fact]
-    public void NoticeSlidesUpWaitsSlidesDownAndKeepsOnePerId()
+    public void NoticesSlideUpAndOutWhileAnotherWindowIsOpenAndKeepOnePerId()
     {
-        InFreshDomain(() =>
+        // The program's main window is always open while a notice shows.
+        using (var main = new Form())
         {
+            main.Show();
             NotificationPopup popup = NotificationPopup.GetOrCreate(7001);
-            PumpUntil(() => popup.Height >= popup.GetTargetHeight());
-            Assert.True(popup.Visible);
-            // It stops within one 6 px step past its height.
-            Assert.InRange(popup.Height, popup.GetTargetHeight(), popup.GetTargetHeight() + 5);
-            Assert.Null(NotificationPopup.GetOrCreate(7001));
-            PumpUntil(() => !popup.Visible);
-            Assert.False(popup.Visible);
-            // Hidden on the timer, it keeps its id; a click frees it.
-            Assert.Null(NotificationPopup.GetOrCreate(7001));
-            Click(popup);
-            Assert.NotNull(NotificationPopup.GetOrCreate(7001));
-        });
-        InFreshDomain(() =>
-        {
+            SlidesUpAndOutAndAClickFreesItsId(popup, popup.GetTargetHeight(), () => NotificationPopup.GetOrCreate(7001));
             NotificationForm notice = NotificationForm.Show(7002);
-            PumpUntil(() => notice.Height >= notice.TargetHeight());
-            Assert.InRange(notice.Height, notice.TargetHeight(), notice.TargetHeight() + 5);
-            Assert.Null(NotificationForm.Show(7002));
-        });
+            SlidesUpAndOutAndAClickFreesItsId(notice, notice.TargetHeight(), () => NotificationForm.Show(7002));
+        }
     }
 
     [Fact]
