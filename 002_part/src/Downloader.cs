@@ -76,14 +76,23 @@ public sealed class Downloader
                     // the request goes direct.
                     httpWebRequest.Proxy = null;
                 }
-                Stream responseStream = ((HttpWebResponse)httpWebRequest.GetResponse()).GetResponseStream();
-                // The body is decoded with one fixed code page, whatever charset the response
-                // headers declare.
-                StreamReader streamReader = new StreamReader(responseStream, Encoding.GetEncoding(65001));
-                result = streamReader.ReadToEnd();
-                streamReader.Close();
-                responseStream.Close();
-                return result;
+                using (HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse())
+                {
+                    Stream responseStream = httpWebResponse.GetResponseStream();
+                    // The body is decoded with one fixed code page, whatever charset the response
+                    // headers declare.
+                    StreamReader streamReader = new StreamReader(responseStream, Encoding.GetEncoding(65001));
+                    result = streamReader.ReadToEnd();
+                    streamReader.Close();
+                    responseStream.Close();
+                    return result;
+                }
+            }
+            catch (WebException ex) when (ex.Response != null)
+            {
+                // An error status still carries a response, which holds the connection until closed.
+                ex.Response.Close();
+                continue;
             }
             catch (Exception)
             {
@@ -225,7 +234,7 @@ public sealed class Downloader
                     {
                         using (Stream responseStream = webResponse.GetResponseStream())
                         {
-                            using (FileStream fileStream = new FileStream(strFilePath, FileMode.OpenOrCreate, FileAccess.Write))
+                            using (FileStream fileStream = new FileStream(strFilePath, FileMode.Create, FileAccess.Write))
                             {
                                 byte[] array = new byte[512];
                                 int count2;
@@ -273,9 +282,10 @@ public sealed class Downloader
         {
             fileStream.Dispose();
         }
-        if (File.Exists(srcFilePath + suffix))
+        string destination = Path.Combine(Path.GetDirectoryName(srcFilePath), desFilePath + suffix + Path.GetExtension(srcFilePath));
+        if (File.Exists(destination))
         {
-            File.Delete(srcFilePath + suffix);
+            File.Delete(destination);
         }
         // RenameWithExtension appends srcFilePath's extension as well. With src "a.tmp", des "b"
         // and suffix ".jpg", the result is "b.jpg.tmp".
@@ -289,10 +299,8 @@ public sealed class Downloader
         {
             string extension = Path.GetExtension(srcFilePath);
             string destinationFileName = desFilePath + extension;
-            // RenameFile takes a new name only. A destination containing a directory throws
-            // ArgumentException, which the empty catch swallows, leaving the file under its old
-            // name.
-            Microsoft.VisualBasic.FileIO.FileSystem.RenameFile(srcFilePath, destinationFileName);
+            // A bare name stays in srcFilePath's folder; a destination with a directory moves there.
+            File.Move(srcFilePath, Path.Combine(Path.GetDirectoryName(srcFilePath), destinationFileName));
         }
         catch (Exception)
         {

@@ -15,6 +15,7 @@ internal sealed class EnumHolder : h
 	public EnumHolder()
 		: base(21)
 	{
+		enumValue = EnumDefaults.Value;
 	}
 
 	public EnumHolder(Enum value)

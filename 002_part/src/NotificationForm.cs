@@ -156,7 +156,7 @@ public sealed class NotificationForm : Form
 	}
 
 	/// <summary>
-	/// At 6 px or less it stops and hides. The form is hidden, not closed.
+	/// At 6 px or less it stops and hides. The form is hidden, not closed, unless a click freed its id.
 	/// </summary>
 	private void SlideOut()
 	{
@@ -169,6 +169,11 @@ public sealed class NotificationForm : Form
 		{
 			hideTimer.Enabled = false;
 			Hide();
+			// A clicked notice has left openNotices and nothing shows it again.
+			if (!openNotices.ContainsValue(this))
+			{
+				Close();
+			}
 		}
 	}
 

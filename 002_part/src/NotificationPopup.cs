@@ -285,5 +285,10 @@ public sealed class NotificationPopup : Form
         }
         this.hideTimer.Enabled = false;
         base.Hide();
+        // A clicked popup has left the container and nothing shows it again.
+        if (!NotificationPopup.container.ContainsValue(this))
+        {
+            base.Close();
+        }
     }
 }

@@ -13,9 +13,10 @@ internal static class StreamFactory
 
 	private static fg TryCreatePrimary()
 	{
+		eh candidate = null;
 		try
 		{
-			eh candidate = new eh();
+			candidate = new eh();
 			if (!PassesSelfTest(candidate))
 			{
 				candidate.Dispose();
@@ -25,6 +26,7 @@ internal static class StreamFactory
 		}
 		catch (Exception ex) when (!IsThreadControlException(ex))
 		{
+			candidate?.Dispose();
 			return null;
 		}
 	}

@@ -35,7 +35,9 @@ internal static class XxteaCipher
 		uint[] block = new uint[length / 4];
 		ToUInt32Array(data, offset, length, block, 0);
 		uint[] keyWords = new uint[4];
-		ToUInt32Array(key, 0, key.Length, keyWords, 0);
+		byte[] keyBytes = new byte[16];
+		Array.Copy(key, keyBytes, key.Length);
+		ToUInt32Array(keyBytes, 0, keyBytes.Length, keyWords, 0);
 		EncryptBlock(block, keyWords);
 		ToByteArray(block, 0, block.Length, data, offset);
 	}

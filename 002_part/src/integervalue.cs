@@ -108,7 +108,7 @@
 					this.Value((int)((UnsignedShortValue)item).Value2());
 					break;
 				case 22:
-					this.Value(System.Convert.ToInt32(((Int64Item)item).GetLongValue()));
+					this.Value((int)((Int64Item)item).GetLongValue());
 					break;
 				case 21:
 					this.Value(System.Convert.ToInt32(((ObjectItem)item).GetObjectValue()));

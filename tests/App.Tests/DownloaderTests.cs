@@ -53,6 +53,11 @@ public class DownloaderTests
         string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Directory.CreateDirectory(dir);
         string src = Path.Combine(dir, "a.tmp");
+        // A longer old file is overwritten whole; an old destination gives way, and a file named
+        // after the source is not the destination.
+        File.WriteAllBytes(src, new byte[10]);
+        File.WriteAllText(Path.Combine(dir, "b" + expected + ".tmp"), "old");
+        File.WriteAllText(src + expected, "other");
         using (var server = new LocalServer(c => LocalServer.Reply(c, body)))
         {
             Downloader.DownloadFile(server.Url, src);
@@ -61,5 +66,6 @@ public class DownloaderTests
         Assert.Equal(expected, suffix);
         Assert.False(File.Exists(src));
         Assert.Equal(body, File.ReadAllBytes(Path.Combine(dir, "b" + expected + ".tmp")));
+        Assert.Equal("other", File.ReadAllText(src + expected));
     }
 }
