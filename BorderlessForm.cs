@@ -28,7 +28,7 @@ public sealed class BorderlessForm : Form
     {
         object[] args = new object[1];
         args[0] = this;
-        ScriptRuntime.att().nq(ScriptRuntime.atv(), "KE9MVJ:W<)", args);
+        ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KE9MVJ:W<)", args);
     }
 
     private GraphicsPath CreateRoundedPath(Rectangle bounds, int radius)
@@ -37,7 +37,7 @@ public sealed class BorderlessForm : Form
         args[0] = this;
         args[1] = bounds;
         args[2] = radius;
-        return (GraphicsPath)ScriptRuntime.att().bmb(ScriptRuntime.atv(), "K]LO9J:W<)", args);
+        return (GraphicsPath)ScriptRuntime.GetInstance().InvokeWithResult(ScriptRuntime.GetModule(), "K]LO9J:W<)", args);
     }
 
     private void BorderlessForm_MouseDown(object sender, MouseEventArgs e)
@@ -46,7 +46,7 @@ public sealed class BorderlessForm : Form
         args[0] = this;
         args[1] = sender;
         args[2] = e;
-        ScriptRuntime.att().nq(ScriptRuntime.atv(), "KO*GiJ:W<)", args);
+        ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KO*GiJ:W<)", args);
     }
 
     private void BorderlessForm_MouseMove(object sender, MouseEventArgs e)
@@ -55,7 +55,7 @@ public sealed class BorderlessForm : Form
         args[0] = this;
         args[1] = sender;
         args[2] = e;
-        ScriptRuntime.att().nq(ScriptRuntime.atv(), "K^IQMJ:W<)", args);
+        ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K^IQMJ:W<)", args);
     }
 
     private void BorderlessForm_MouseUp(object sender, MouseEventArgs e)
@@ -64,7 +64,7 @@ public sealed class BorderlessForm : Form
         args[0] = this;
         args[1] = sender;
         args[2] = e;
-        ScriptRuntime.att().nq(ScriptRuntime.atv(), "KWX'cJ:W<)", args);
+        ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KWX'cJ:W<)", args);
     }
 
     private void closePanel_Click(object sender, EventArgs e)
@@ -90,7 +90,7 @@ public sealed class BorderlessForm : Form
         // 
         this.closePanel.BackColor = Color.Transparent;
         this.closePanel.Location = new Point(916, -3);
-        this.closePanel.Name = StringTable.aog(-729715916);
+        this.closePanel.Name = StringTable.Get(-729715916);
         this.closePanel.Size = new Size(47, 46);
         this.closePanel.TabIndex = 0;
         this.closePanel.Click += new EventHandler(this.closePanel_Click);
@@ -109,7 +109,7 @@ public sealed class BorderlessForm : Form
         this.FormBorderStyle = FormBorderStyle.None;
         this.MaximizeBox = false;
         this.MinimizeBox = false;
-        this.Name = StringTable.aog(-729715967);
+        this.Name = StringTable.Get(-729715967);
         this.ShowIcon = false;
         this.StartPosition = FormStartPosition.CenterParent;
         this.TopMost = true;

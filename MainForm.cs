@@ -305,7 +305,7 @@ public sealed class MainForm : Form
 
 	static MainForm()
 	{
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KVkr-J:W<)", (object[])null);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KVkr-J:W<)", (object[])null);
 	}
 
 	public bool RunScriptBool(string url, string path, string fileName)
@@ -317,257 +317,257 @@ public sealed class MainForm : Form
 			path,
 			fileName
 		};
-		return (bool)ScriptRuntime.att().bmb(ScriptRuntime.atv(), "", args);
+		return (bool)ScriptRuntime.GetInstance().InvokeWithResult(ScriptRuntime.GetModule(), "", args);
 	}
 
 	private void StartProxy()
 	{
 		object[] args = new object[1] { this };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KOk+<J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KOk+<J:W<)", args);
 	}
 
 	private void OnSessionComplete(Session oSession)
 	{
 		object[] args = new object[2] { this, oSession };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KL3V3J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KL3V3J:W<)", args);
 	}
 
 	private void OpenUrl(string url)
 	{
 		object[] args = new object[2] { this, url };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KMp9RJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KMp9RJ:W<)", args);
 	}
 
 	private void StopProxy()
 	{
 		object[] args = new object[1] { this };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KXLT1J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KXLT1J:W<)", args);
 	}
 
 	private void OnStartClick(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KUV(YJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KUV(YJ:W<)", args);
 	}
 
 	public void OnStopClick(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KF[@'J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KF[@'J:W<)", args);
 	}
 
 	private void OnAsyncCompleted(IAsyncResult res)
 	{
 		object[] args = new object[2] { this, res };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KR9hVJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KR9hVJ:W<)", args);
 	}
 
 	private void ResetState()
 	{
 		object[] args = new object[1] { this };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "K_#>%J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K_#>%J:W<)", args);
 	}
 
 	private void OnTabSelecting(object sender, TabControlCancelEventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KG:A?J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KG:A?J:W<)", args);
 	}
 
 	private void UpdateControls()
 	{
 		object[] args = new object[1] { this };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KR!]UJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KR!]UJ:W<)", args);
 	}
 
 	public void SetOption(string text, bool isToDisplay)
 	{
 		object[] args = new object[3] { this, text, isToDisplay };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KO_KHJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KO_KHJ:W<)", args);
 	}
 
 	public void SetStatus(string text)
 	{
 		object[] args = new object[2] { this, text };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "K[8#\"J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K[8#\"J:W<)", args);
 	}
 
 	private void HandleEvent1(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KMgrfJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KMgrfJ:W<)", args);
 	}
 
 	private void HandleEvent2(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KH^&DJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KH^&DJ:W<)", args);
 	}
 
 	private void OnFormClosed(object sender, FormClosedEventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KWhV8J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KWhV8J:W<)", args);
 	}
 
 	private void HandleEvent3(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KUh[hJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KUh[hJ:W<)", args);
 	}
 
 	private void HandleEvent4(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KO=;)J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KO=;)J:W<)", args);
 	}
 
 	private void HandleEvent5(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "K\\Q!NJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K\\Q!NJ:W<)", args);
 	}
 
 	private void HandleEvent6(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KZj@LJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KZj@LJ:W<)", args);
 	}
 
 	private void HandleEvent7(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KO\"_8J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KO\"_8J:W<)", args);
 	}
 
 	private void HandleEvent8(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KUrd1J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KUrd1J:W<)", args);
 	}
 
 	private void HandleEvent9(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "K^:%?J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K^:%?J:W<)", args);
 	}
 
 	private void HandleEvent10(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KY&LaJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KY&LaJ:W<)", args);
 	}
 
 	private void HandleEvent11(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KS(n3J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KS(n3J:W<)", args);
 	}
 
 	private void HandleEvent12(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KFoejJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KFoejJ:W<)", args);
 	}
 
 	private void OnMouseClicked(object sender, MouseEventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KWi.GJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KWi.GJ:W<)", args);
 	}
 
 	private void OnFormClosing(object sender, FormClosingEventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KIsilJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KIsilJ:W<)", args);
 	}
 
 	private void HandleEvent13(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "K[M?)J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K[M?)J:W<)", args);
 	}
 
 	private void HandleEvent14(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KG0,rJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KG0,rJ:W<)", args);
 	}
 
 	private void HandleEvent15(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KLCTNJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KLCTNJ:W<)", args);
 	}
 
 	private void HandleEvent16(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KP?3sJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KP?3sJ:W<)", args);
 	}
 
 	private void HandleEvent17(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KVsEWJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KVsEWJ:W<)", args);
 	}
 
 	private void HandleEvent18(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KT1V>J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KT1V>J:W<)", args);
 	}
 
 	private void HandleEvent19(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KM7>[J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KM7>[J:W<)", args);
 	}
 
 	private void HandleEvent20(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KY3.sJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KY3.sJ:W<)", args);
 	}
 
 	private void OnLinkClicked1(object sender, LinkLabelLinkClickedEventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KF#/EJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KF#/EJ:W<)", args);
 	}
 
 	private void HandleEvent21(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "K[#g<J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K[#g<J:W<)", args);
 	}
 
 	public static void SaveText(string text, string error)
 	{
 		object[] args = new object[2] { text, error };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "K_3<?J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K_3<?J:W<)", args);
 	}
 
 	private void HandleEvent22(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KFFK.J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KFFK.J:W<)", args);
 	}
 
 	private void HandleEvent23(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KS5hMJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KS5hMJ:W<)", args);
 	}
 
 	public static bool IsElevated()
 	{
-		return (bool)ScriptRuntime.att().bmb(ScriptRuntime.atv(), "KL`t9J:W<)", (object[])null);
+		return (bool)ScriptRuntime.GetInstance().InvokeWithResult(ScriptRuntime.GetModule(), "KL`t9J:W<)", (object[])null);
 	}
 
 	public static bool IsDebugMode()
 	{
-		return (bool)ScriptRuntime.att().bmb(ScriptRuntime.atv(), "KZV2gJ:W<)", (object[])null);
+		return (bool)ScriptRuntime.GetInstance().InvokeWithResult(ScriptRuntime.GetModule(), "KZV2gJ:W<)", (object[])null);
 	}
 
 	private Settings GetSettings()
@@ -583,155 +583,155 @@ public sealed class MainForm : Form
 	private void LoadState()
 	{
 		object[] args = new object[1] { this };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KNeV8J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KNeV8J:W<)", args);
 	}
 
 	private void SaveState()
 	{
 		object[] args = new object[1] { this };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "K\\Z]bJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K\\Z]bJ:W<)", args);
 	}
 
 	private void ApplyState()
 	{
 		object[] args = new object[1] { this };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KSBJ^J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KSBJ^J:W<)", args);
 	}
 
 	private void HandleEvent24(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "K_1[fJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K_1[fJ:W<)", args);
 	}
 
 	private void HandleEvent25(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KOU@)J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KOU@)J:W<)", args);
 	}
 
 	private void HandleEvent26(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "K\\WG[J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K\\WG[J:W<)", args);
 	}
 
 	private void HandleEvent27(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KJfW^J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KJfW^J:W<)", args);
 	}
 
 	private void HandleEvent28(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KYOF?J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KYOF?J:W<)", args);
 	}
 
 	private void HandleEvent29(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KR0GLJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KR0GLJ:W<)", args);
 	}
 
 	private void OnLinkClicked2(object sender, LinkLabelLinkClickedEventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KRLIfJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KRLIfJ:W<)", args);
 	}
 
 	private void HandleEvent30(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "K]Sq`J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K]Sq`J:W<)", args);
 	}
 
 	private void HandleEvent31(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KJT?XJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KJT?XJ:W<)", args);
 	}
 
 	public static void SetDelay(int count)
 	{
 		object[] args = new object[1] { count };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KM]RAJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KM]RAJ:W<)", args);
 	}
 
 	private void HandleEvent32(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KWLr(J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KWLr(J:W<)", args);
 	}
 
 	private void HandleEvent33(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KFFW2J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KFFW2J:W<)", args);
 	}
 
 	private void HandleEvent34(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KX7>,J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KX7>,J:W<)", args);
 	}
 
 	private void OnPanelPaint(object sender, PaintEventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "K[IVkJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "K[IVkJ:W<)", args);
 	}
 
 	private void HandleEvent35(object sender, EventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KUT*\"J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KUT*\"J:W<)", args);
 	}
 
 	private void OnKeyPressed(object sender, KeyPressEventArgs e)
 	{
 		object[] args = new object[3] { this, sender, e };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KFQ4^J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KFQ4^J:W<)", args);
 	}
 
 	protected override void Dispose(bool disposing)
 	{
 		object[] args = new object[2] { this, disposing };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KSRm/J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KSRm/J:W<)", args);
 	}
 
 	private void InitializeComponent()
 	{
 		object[] args = new object[1] { this };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KSqaDJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KSqaDJ:W<)", args);
 	}
 
 	private void LoadResource(string resName, bool clearFirst, bool isDownload)
 	{
 		object[] args = new object[4] { this, resName, clearFirst, isDownload };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KQ,7mJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KQ,7mJ:W<)", args);
 	}
 
 	private void UpdateProgress(int success, int fail, int total)
 	{
 		object[] args = new object[4] { this, success, fail, total };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KVQ\\FJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KVQ\\FJ:W<)", args);
 	}
 
 	private void ResetProgress()
 	{
 		object[] args = new object[1] { this };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KL2hrJ:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KL2hrJ:W<)", args);
 	}
 
 	private static void InitializeFields(ref string baseUrl, ref Dictionary<string, StoreOptions> options, ref Queue queue, ref bool running, ref string directory, ref string file, ref HashSet<string> titles)
 	{
 		object[] args = new object[7] { baseUrl, options, queue, running, directory, file, titles };
-		ScriptInvoker invoker = ScriptRuntime.att();
-		Stream stream = ScriptRuntime.atv();
+		ScriptInvoker invoker = ScriptRuntime.GetInstance();
+		Stream stream = ScriptRuntime.GetModule();
 		try
 		{
-			invoker.nq(stream, "", args);
+			invoker.Invoke(stream, "", args);
 		}
 		finally
 		{
@@ -748,7 +748,7 @@ public sealed class MainForm : Form
 	private void InitializeInstance()
 	{
 		object[] args = new object[1] { this };
-		ScriptRuntime.att().nq(ScriptRuntime.atv(), "KOXV0J:W<)", args);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KOXV0J:W<)", args);
 	}
 
 	public sealed class Account
@@ -780,7 +780,7 @@ public sealed class MainForm : Form
 		public void Login()
 		{
 			object[] args = new object[1] { this };
-			ScriptRuntime.att().nq(ScriptRuntime.atv(), "KZr&'J:W<)", args);
+			ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KZr&'J:W<)", args);
 		}
 	}
 }

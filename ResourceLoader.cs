@@ -28,7 +28,7 @@ internal static class ResourceLoader
 
 	internal static string GetResourceKey()
 	{
-		return StringTable.aog(1012127456);
+		return StringTable.Get(1012127456);
 	}
 
 	/// <summary>

@@ -269,11 +269,11 @@
     {
       try
       {
-        var hash = ComputeMd5Hash(encryptString, StringTable.aog(-729715364));
+        var hash = ComputeMd5Hash(encryptString, StringTable.Get(-729715364));
         var rsaCsp = new RSACryptoServiceProvider();
         RsaKeyLoader.LoadPublicKey(rsaCsp, publicKey);
         var deformatter = new RSAPKCS1SignatureDeformatter(rsaCsp);
-        deformatter.SetHashAlgorithm(StringTable.aog(-729715376));
+        deformatter.SetHashAlgorithm(StringTable.Get(-729715376));
         var signbuf = Convert.FromBase64String(signing);
         return deformatter.VerifySignature(hash, signbuf);
       }

@@ -15,11 +15,11 @@ internal sealed class RsaKey
 	{
 		if (modulus == null)
 		{
-			throw new ArgumentNullException(StringTable.aog(1012127359));
+			throw new ArgumentNullException(StringTable.Get(1012127359));
 		}
 		if (exponent == null)
 		{
-			throw new ArgumentNullException(StringTable.aog(1012127337));
+			throw new ArgumentNullException(StringTable.Get(1012127337));
 		}
 		this.isPublic = isPublic;
 		this.modulus = modulus;

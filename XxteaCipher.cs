@@ -26,11 +26,11 @@ internal static class XxteaCipher
 		}
 		if (offset + length > data.Length || length % 4 != 0 || length < 8)
 		{
-			throw new ArgumentException(StringTable.aog(1012127322));
+			throw new ArgumentException(StringTable.Get(1012127322));
 		}
 		if (key == null || key.Length > 16)
 		{
-			throw new ArgumentNullException(StringTable.aog(1012127319));
+			throw new ArgumentNullException(StringTable.Get(1012127319));
 		}
 		uint[] block = new uint[length / 4];
 		ToUInt32Array(data, offset, length, block, 0);

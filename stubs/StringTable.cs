@@ -2,7 +2,7 @@
 // and are not decoded here: every lookup gives an empty string.
 internal static class StringTable
 {
-    internal static string aog(int id)
+    internal static string Get(int id)
     {
         return string.Empty;
     }
