@@ -211,7 +211,7 @@ public sealed class MainForm : Form
 
 	private RadioButton radioButton5;
 
-	private ArticleFilter articleFilter1;
+	private LineSpacingLabel lineSpacingLabel1;
 
 	private Button button11;
 

@@ -28,7 +28,7 @@ public sealed class NotificationForm : Form
 
 	private Label idLabel;
 
-	private ArticleFilter messageText;
+	private LineSpacingLabel messageText;
 
 	public int DisplayInterval = 2000;
 
@@ -229,7 +229,7 @@ public sealed class NotificationForm : Form
 		stayTimer = new Timer(components);
 		hideTimer = new Timer(components);
 		contentPanel = new Panel();
-		messageText = new ArticleFilter(components);
+		messageText = new LineSpacingLabel(components);
 		timeLabel = new Label();
 		idLabel = new Label();
 		contentPanel.SuspendLayout();
@@ -249,7 +249,7 @@ public sealed class NotificationForm : Form
 		contentPanel.Click += OnNoticeClick;
 		messageText.Font = new Font(StringTable.Get(1012124751), 9f, FontStyle.Underline, GraphicsUnit.Point, 134);
 		messageText.ForeColor = Color.Green;
-		messageText.atp(5);
+		messageText.SetLineSpacing(5);
 		messageText.Location = new Point(15, 11);
 		messageText.MaximumSize = new Size(208, 76);
 		messageText.Name = StringTable.Get(1012124740);

@@ -28,7 +28,7 @@ public sealed class NotificationPopup : Form
 
     private Label label3;
 
-    private ArticleFilter label1;
+    private LineSpacingLabel label1;
 
     private Label label_identify;
 
@@ -141,7 +141,7 @@ public sealed class NotificationPopup : Form
         this.waitPopTimer = new Timer(this.components);
         this.hideTimer = new Timer(this.components);
         this.panel2 = new Panel();
-        this.label1 = new ArticleFilter(this.components);
+        this.label1 = new LineSpacingLabel(this.components);
         this.label3 = new Label();
         this.label_identify = new Label();
         this.panel2.SuspendLayout();
@@ -161,7 +161,7 @@ public sealed class NotificationPopup : Form
         this.panel2.Click += new EventHandler(this.NotificationPopup_Click);
         this.label1.Font = new Font("微软雅黑", 9f, FontStyle.Underline, GraphicsUnit.Point, 134);
         this.label1.ForeColor = Color.Green;
-        this.label1.atp(5);
+        this.label1.SetLineSpacing(5);
         this.label1.Location = new Point(15, 11);
         this.label1.MaximumSize = new Size(208, 76);
         this.label1.Name = "label1";

@@ -5,11 +5,11 @@ using System.Windows.Forms;
 /// <summary>
 /// Label that paints its text wrapped to its width, with a gap in pixels between the lines.
 /// </summary>
-public sealed class ArticleFilter : Label
+public sealed class LineSpacingLabel : Label
 {
     private int lineSpacing;
 
-    public ArticleFilter(IContainer container)
+    public LineSpacingLabel(IContainer container)
     {
         container.Add(this);
     }
@@ -17,7 +17,7 @@ public sealed class ArticleFilter : Label
     /// <summary>
     /// Sets the gap between the lines of the text.
     /// </summary>
-    public void atp(int spacing)
+    public void SetLineSpacing(int spacing)
     {
         this.lineSpacing = spacing;
         this.Invalidate();
