@@ -100,7 +100,7 @@ public sealed class BorderlessForm : Form
         this.AutoScaleDimensions = new SizeF(96F, 96F);
         this.AutoScaleMode = AutoScaleMode.Dpi;
         this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-        this.BackgroundImage = Resources2.GetBitmap8();
+        this.BackgroundImage = Resources.GetBold();
         this.BackgroundImageLayout = ImageLayout.None;
         this.ClientSize = new Size(959, 482);
         this.ControlBox = false;
