@@ -24,62 +24,62 @@ public sealed class NotificationPopup : Form
 
     private Timer hideTimer;
 
-    private Panel panel2;
+    private Panel contentPanel;
 
-    private Label label3;
+    private Label timeLabel;
 
-    private LineSpacingLabel label1;
+    private LineSpacingLabel messageText;
 
-    private Label label_identify;
+    private Label idLabel;
 
     /// <summary>
     /// One popup per id. Entries leave this map only when the popup is clicked; one that hid itself
     /// on the timer stays registered.
     /// </summary>
-    private static Dictionary<int, NotificationPopup> container = new Dictionary<int, NotificationPopup>();
+    private static Dictionary<int, NotificationPopup> openPopups = new Dictionary<int, NotificationPopup>();
 
     public string GetMessageText()
     {
-        return this.label1.Text;
+        return this.messageText.Text;
     }
 
     public void SetMessageText(string text)
     {
-        this.label1.Text = text;
+        this.messageText.Text = text;
     }
 
     public Color GetMessageColor()
     {
-        return this.label1.ForeColor;
+        return this.messageText.ForeColor;
     }
 
     public void SetMessageColor(Color color)
     {
-        this.label1.ForeColor = color;
+        this.messageText.ForeColor = color;
     }
 
     /// <summary>
     /// Returns the new popup, or null when the id already has one. That popup is brought forward
     /// and, unless it is sliding away, its slide-up timer restarts.
     /// </summary>
-    public static NotificationPopup GetOrCreate(int labelidentify)
+    public static NotificationPopup GetOrCreate(int id)
     {
-        if (NotificationPopup.container.ContainsKey(labelidentify))
+        if (NotificationPopup.openPopups.ContainsKey(id))
         {
-            NotificationPopup.container[labelidentify].Activate();
-            if (!NotificationPopup.container[labelidentify].hideTimer.Enabled)
+            NotificationPopup.openPopups[id].Activate();
+            if (!NotificationPopup.openPopups[id].hideTimer.Enabled)
             {
-                NotificationPopup.container[labelidentify].dockingTimer.Enabled = true;
+                NotificationPopup.openPopups[id].dockingTimer.Enabled = true;
             }
             return null;
         }
-        NotificationPopup.container.Add(labelidentify, new NotificationPopup(labelidentify));
-        return NotificationPopup.container[labelidentify];
+        NotificationPopup.openPopups.Add(id, new NotificationPopup(id));
+        return NotificationPopup.openPopups[id];
     }
 
     private void dockingTimer_Tick(object sender, EventArgs e)
     {
-        this.dockingTimer_Show();
+        this.SlideIn();
     }
 
     private void waitPopTimer_Tick(object sender, EventArgs e)
@@ -90,16 +90,16 @@ public sealed class NotificationPopup : Form
     //hide
     private void hideTimer_Tick(object sender, EventArgs e)
     {
-        this.dockingTimer_Hide();
+        this.SlideOut();
     }
     private void NotificationPopup_Click(object sender, EventArgs e)
     {
         this.waitPopTimer.Enabled = false;
         this.hideTimer.Enabled = true;
-        // The id is read back from label_identify, where the constructor stored it as text.
-        NotificationPopup.container.Remove(int.Parse(this.label_identify.Text));
+        // The id is read back from idLabel, where the constructor stored it as text.
+        NotificationPopup.openPopups.Remove(int.Parse(this.idLabel.Text));
     }
-    private void label1_Click(object sender, EventArgs e)
+    private void messageText_Click(object sender, EventArgs e)
     {
     }
     private void NotificationPopup_Load(object sender, EventArgs e)
@@ -140,11 +140,11 @@ public sealed class NotificationPopup : Form
         this.dockingTimer = new Timer(this.components);
         this.waitPopTimer = new Timer(this.components);
         this.hideTimer = new Timer(this.components);
-        this.panel2 = new Panel();
-        this.label1 = new LineSpacingLabel(this.components);
-        this.label3 = new Label();
-        this.label_identify = new Label();
-        this.panel2.SuspendLayout();
+        this.contentPanel = new Panel();
+        this.messageText = new LineSpacingLabel(this.components);
+        this.timeLabel = new Label();
+        this.idLabel = new Label();
+        this.contentPanel.SuspendLayout();
         base.SuspendLayout();
         this.dockingTimer.Interval = 10;
         this.dockingTimer.Tick += new EventHandler(this.dockingTimer_Tick);
@@ -152,41 +152,41 @@ public sealed class NotificationPopup : Form
         this.waitPopTimer.Tick += new EventHandler(this.waitPopTimer_Tick);
         this.hideTimer.Interval = 10;
         this.hideTimer.Tick += new EventHandler(this.hideTimer_Tick);
-        this.panel2.Controls.Add(this.label1);
-        this.panel2.Controls.Add(this.label3);
-        this.panel2.Location = new Point(8, 26);
-        this.panel2.Name = "panel2";
-        this.panel2.Size = new Size(240, 112);
-        this.panel2.TabIndex = 1;
-        this.panel2.Click += new EventHandler(this.NotificationPopup_Click);
-        this.label1.Font = new Font("微软雅黑", 9f, FontStyle.Underline, GraphicsUnit.Point, 134);
-        this.label1.ForeColor = Color.Green;
-        this.label1.SetLineSpacing(5);
-        this.label1.Location = new Point(15, 11);
-        this.label1.MaximumSize = new Size(208, 76);
-        this.label1.Name = "label1";
-        this.label1.Size = new Size(207, 18);
-        this.label1.TabIndex = 0;
-        this.label1.Text = "下载完成!";
-        this.label1.Click += new EventHandler(this.label1_Click);
-        this.label3.AutoSize = true;
-        this.label3.Location = new Point(127, 92);
-        this.label3.Name = "label3";
-        this.label3.Size = new Size(107, 12);
-        this.label3.TabIndex = 1;
-        this.label3.Text = "通知消息由微豆卫士提供";
-        this.label_identify.AutoSize = true;
-        this.label_identify.Location = new Point(228, 8);
-        this.label_identify.Name = "label_identify";
-        this.label_identify.Size = new Size(11, 12);
-        this.label_identify.TabIndex = 3;
-        this.label_identify.Text = "0";
+        this.contentPanel.Controls.Add(this.messageText);
+        this.contentPanel.Controls.Add(this.timeLabel);
+        this.contentPanel.Location = new Point(8, 26);
+        this.contentPanel.Name = "panel2";
+        this.contentPanel.Size = new Size(240, 112);
+        this.contentPanel.TabIndex = 1;
+        this.contentPanel.Click += new EventHandler(this.NotificationPopup_Click);
+        this.messageText.Font = new Font("微软雅黑", 9f, FontStyle.Underline, GraphicsUnit.Point, 134);
+        this.messageText.ForeColor = Color.Green;
+        this.messageText.SetLineSpacing(5);
+        this.messageText.Location = new Point(15, 11);
+        this.messageText.MaximumSize = new Size(208, 76);
+        this.messageText.Name = "label1";
+        this.messageText.Size = new Size(207, 18);
+        this.messageText.TabIndex = 0;
+        this.messageText.Text = "下载完成!";
+        this.messageText.Click += new EventHandler(this.messageText_Click);
+        this.timeLabel.AutoSize = true;
+        this.timeLabel.Location = new Point(127, 92);
+        this.timeLabel.Name = "label3";
+        this.timeLabel.Size = new Size(107, 12);
+        this.timeLabel.TabIndex = 1;
+        this.timeLabel.Text = "通知消息由微豆卫士提供";
+        this.idLabel.AutoSize = true;
+        this.idLabel.Location = new Point(228, 8);
+        this.idLabel.Name = "label_identify";
+        this.idLabel.Size = new Size(11, 12);
+        this.idLabel.TabIndex = 3;
+        this.idLabel.Text = "0";
         base.AutoScaleDimensions = new SizeF(6f, 12f);
         base.AutoScaleMode = AutoScaleMode.Font;
         this.BackColor = SystemColors.Window;
         base.ClientSize = new Size(256, 146);
-        base.Controls.Add(this.label_identify);
-        base.Controls.Add(this.panel2);
+        base.Controls.Add(this.idLabel);
+        base.Controls.Add(this.contentPanel);
         base.FormBorderStyle = FormBorderStyle.None;
         base.MaximizeBox = false;
         base.MinimizeBox = false;
@@ -199,28 +199,28 @@ public sealed class NotificationPopup : Form
         this.TopMost = true;
         base.Load += new EventHandler(this.NotificationPopup_Load);
         base.Click += new EventHandler(this.NotificationPopup_Click);
-        this.panel2.ResumeLayout(false);
-        this.panel2.PerformLayout();
+        this.contentPanel.ResumeLayout(false);
+        this.contentPanel.PerformLayout();
         base.ResumeLayout(false);
         base.PerformLayout();
     }
 
 
-    private NotificationPopup(int labelidentify)
+    private NotificationPopup(int id)
     {
         this.InitializeComponent();
         // Width and height must be set before ShowPopup, which sizes the form from them and
         // triggers Load.
         this.SetTargetHeight(140);
         this.SetPopupWidth(256);
-        this.label3.Text = DateTime.Now.ToLocalTime().ToString();
-        this.label_identify.Text = labelidentify.ToString();
+        this.timeLabel.Text = DateTime.Now.ToLocalTime().ToString();
+        this.idLabel.Text = id.ToString();
         this.ShowPopup();
     }
 
-    public void SetPopupWidth(int Width)
+    public void SetPopupWidth(int width)
     {
-        this.widthRequired = Width;
+        this.widthRequired = width;
     }
 
     public int GetPopupWidth()
@@ -228,9 +228,9 @@ public sealed class NotificationPopup : Form
         return this.widthRequired;
     }
 
-    public void SetTargetHeight(int Height)
+    public void SetTargetHeight(int height)
     {
-        this.heightRequired = Height;
+        this.heightRequired = height;
     }
 
     public int GetTargetHeight()
@@ -250,7 +250,7 @@ public sealed class NotificationPopup : Form
     /// Grows 6 px per 10 ms tick while below the target. From 0 toward 140 that takes 24 ticks and
     /// stops at 144, then the display wait starts.
     /// </summary>
-    private void dockingTimer_Show()
+    private void SlideIn()
     {
         try
         {
@@ -275,7 +275,7 @@ public sealed class NotificationPopup : Form
     /// Shrinks 6 px per tick and hides once the height is 6 px or less; 144 reaches 6 after 23
     /// ticks.
     /// </summary>
-    private void dockingTimer_Hide()
+    private void SlideOut()
     {
         if (base.Height > 6)
         {
@@ -285,8 +285,8 @@ public sealed class NotificationPopup : Form
         }
         this.hideTimer.Enabled = false;
         base.Hide();
-        // A clicked popup has left the container and nothing shows it again.
-        if (!NotificationPopup.container.ContainsValue(this))
+        // A clicked popup has left openPopups and nothing shows it again.
+        if (!NotificationPopup.openPopups.ContainsValue(this))
         {
             base.Close();
         }
