@@ -21,11 +21,11 @@ public sealed class Downloader
     /// 从指定的url拉取网页内容
     /// </summary>
     /// <param name="url">指定的url</param>
-    /// <param name="timeOutSenconds">联网超时时间，单位毫秒</param>
+    /// <param name="timeoutMilliseconds">联网超时时间，单位毫秒</param>
     /// <param name="cookies">访问时附加的cookies</param>
     /// <param name="proxy">访问时使用的代理</param>
     /// <returns>从指定的url拉取回的网页内容</returns>
-    public static string FetchText(string url, int timeOutSenconds, CookieCollection cookies, WebProxy proxy)
+    public static string FetchText(string url, int timeoutMilliseconds, CookieCollection cookies, WebProxy proxy)
     {
         // Tries the request up to three times and returns the first body read. If all three
         // attempts throw, the empty string comes back, so callers cannot tell a failure from an
@@ -43,7 +43,7 @@ public sealed class Downloader
                     // settings, so they stay in force for every later request in the process, not
                     // just this one. The protocol is assigned before GetResponse, which is when
                     // the connection is made.
-                    ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(Downloader.AcceptAnyCertificate);
+                    ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(Downloader.ValidateServerCertificate);
                     httpWebRequest = (WebRequest.Create(url) as HttpWebRequest);
                     httpWebRequest.ProtocolVersion = HttpVersion.Version10;
                     // Assigning Tls12 replaces the whole protocol set rather than adding to it.
@@ -63,7 +63,7 @@ public sealed class Downloader
                 }
                 httpWebRequest.Method = "GET";
                 httpWebRequest.ContentType = "text/html;charset=UTF-8";
-                httpWebRequest.Timeout = timeOutSenconds;
+                httpWebRequest.Timeout = timeoutMilliseconds;
                 httpWebRequest.UserAgent = Downloader.strUA;
                 httpWebRequest.KeepAlive = false;
                 if (proxy != null)
@@ -81,7 +81,7 @@ public sealed class Downloader
                     Stream responseStream = httpWebResponse.GetResponseStream();
                     // The body is decoded with one fixed code page, whatever charset the response
                     // headers declare.
-                    StreamReader streamReader = new StreamReader(responseStream, Encoding.GetEncoding(65001));
+                    StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8);
                     result = streamReader.ReadToEnd();
                     streamReader.Close();
                     responseStream.Close();
@@ -124,7 +124,7 @@ public sealed class Downloader
             HttpWebRequest httpWebRequest = null;
             if (url.StartsWith("https", StringComparison.OrdinalIgnoreCase))
             {
-                ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(Downloader.AcceptAnyCertificate);
+                ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(Downloader.ValidateServerCertificate);
                 httpWebRequest = (WebRequest.Create(url) as HttpWebRequest);
                 httpWebRequest.ProtocolVersion = HttpVersion.Version10;
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
@@ -194,7 +194,7 @@ public sealed class Downloader
     /// Returns true only when the platform found no policy errors, so a certificate that fails
     /// validation still fails the request.
     /// </summary>
-    public static bool AcceptAnyCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
+    public static bool ValidateServerCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
     {
         return errors == SslPolicyErrors.None;
     }
@@ -213,7 +213,7 @@ public sealed class Downloader
                 HttpWebRequest httpWebRequest = null;
                 if (strUrl.StartsWith("https", StringComparison.OrdinalIgnoreCase))
                 {
-                    ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(Downloader.AcceptAnyCertificate);
+                    ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(Downloader.ValidateServerCertificate);
                     httpWebRequest = (WebRequest.Create(strUrl) as HttpWebRequest);
                     httpWebRequest.ProtocolVersion = HttpVersion.Version10;
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
@@ -236,11 +236,11 @@ public sealed class Downloader
                         {
                             using (FileStream fileStream = new FileStream(strFilePath, FileMode.Create, FileAccess.Write))
                             {
-                                byte[] array = new byte[512];
-                                int count2;
-                                while ((count2 = responseStream.Read(array, 0, array.Length)) > 0)
+                                byte[] buffer = new byte[512];
+                                int read;
+                                while ((read = responseStream.Read(buffer, 0, buffer.Length)) > 0)
                                 {
-                                    fileStream.Write(array, 0, count2);
+                                    fileStream.Write(buffer, 0, read);
                                 }
                             }
                         }
@@ -348,8 +348,7 @@ public sealed class Downloader
             }
         }
         strSuffix = ".png";
-        System.Drawing.Imaging.ImageFormat result = System.Drawing.Imaging.ImageFormat.Png;
-        return result;
+        return System.Drawing.Imaging.ImageFormat.Png;
     }
 
     /// <summary>
