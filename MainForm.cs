@@ -305,7 +305,7 @@ public sealed class MainForm : Form
 
 	static MainForm()
 	{
-		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KVkr-J:W<)", (object[])null);
+		ScriptRuntime.GetInstance().Invoke(ScriptRuntime.GetModule(), "KVkr-J:W<)", null);
 	}
 
 	public bool RunScriptBool(string url, string path, string fileName)
@@ -562,12 +562,12 @@ public sealed class MainForm : Form
 
 	public static bool IsElevated()
 	{
-		return (bool)ScriptRuntime.GetInstance().InvokeWithResult(ScriptRuntime.GetModule(), "KL`t9J:W<)", (object[])null);
+		return (bool)ScriptRuntime.GetInstance().InvokeWithResult(ScriptRuntime.GetModule(), "KL`t9J:W<)", null);
 	}
 
 	public static bool IsDebugMode()
 	{
-		return (bool)ScriptRuntime.GetInstance().InvokeWithResult(ScriptRuntime.GetModule(), "KZV2gJ:W<)", (object[])null);
+		return (bool)ScriptRuntime.GetInstance().InvokeWithResult(ScriptRuntime.GetModule(), "KZV2gJ:W<)", null);
 	}
 
 	private Settings GetSettings()

@@ -94,7 +94,6 @@
     /// <param name="encoding">字符编码(未使用，按Unicode编码)</param>
     /// <returns>加密后的字符串-每段用Base64编码</returns>
     public static string EncryptLongText(string publicKey,string encryptString, string encoding) {
-      var encryptString1 = encryptString;
       var rsa = new RSACryptoServiceProvider();
       RsaKeyLoader.LoadPemPublicKey(rsa, publicKey);
       var setSize = 50;
@@ -102,7 +101,7 @@
       var    enc = "";
       var    split    = Math.Ceiling(encryptString.Length / (double)setSize);
       for (var i = 0; i <= split - 1; i++) {
-        var tmp = encryptString1.Substring(i * setSize, encryptString.Length - i * setSize > setSize ? setSize : encryptString.Length - i * setSize);
+        var tmp = encryptString.Substring(i * setSize, encryptString.Length - i * setSize > setSize ? setSize : encryptString.Length - i * setSize);
 
         var encbuffer = new UnicodeEncoding().GetBytes(tmp);
         var encryptedData = rsa.Encrypt(encbuffer, false);

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing.Imaging;
 
 internal static class TypeComparer
 {
@@ -7,7 +6,7 @@ internal static class TypeComparer
     /// Ref, pointer and array types match only the same kind with equivalent element types, and
     /// arrays also need the same rank.
     /// </summary>
-    public static bool AreTypesEquivalent(System.Type type, System.Type typeb)
+    public static bool AreTypesEquivalent(Type type, Type typeb)
     {
         if (type == typeb)
         {

@@ -3,15 +3,11 @@ using System;
 internal static class XxteaCipher
 {
 	/// <summary>
-	/// XXTEA mixing step. Since &amp; binds tighter than ^, the key word is key[(p &amp; 3) ^ e].
+	/// XXTEA mixing step; + binds tighter than ^, so the two sums are joined by ^.
 	/// </summary>
 	private static uint Mix(uint sum, uint y, uint z, int p, uint e, uint[] key)
 	{
-		uint num = (z >> 5) ^ (y << 2);
-		uint num2 = (y >> 3) ^ (z << 4);
-		uint num3 = sum ^ y;
-		uint num4 = key[p & 3 ^ (int)e];
-		return num + num2 ^ num3 + (num4 ^ z);
+		return ((z >> 5) ^ (y << 2)) + ((y >> 3) ^ (z << 4)) ^ (sum ^ y) + (key[(p & 3) ^ (int)e] ^ z);
 	}
 
 	/// <summary>
@@ -20,7 +16,7 @@ internal static class XxteaCipher
 	/// </summary>
 	internal static void Encrypt(byte[] data, int offset, int length, byte[] key)
 	{
-		if (data.Length == 0 || data.Length == 0)
+		if (data.Length == 0)
 		{
 			return;
 		}
