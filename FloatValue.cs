@@ -14,7 +14,7 @@
 		/// <summary>
 		/// Gets the value of this instance.
 		/// </summary>
-		public float Value2() {
+		public float GetFloatValue() {
 			return this._value;
 		}
 
@@ -29,7 +29,7 @@
 		/// Gets the boxed value of this instance.
 		/// </summary>
 		public override object Value() {
-			return this.Value2();
+			return this.GetFloatValue();
 		}
 
 		/// <summary>
@@ -59,7 +59,7 @@
 			this.SetLength(item.GetLength());
 			switch (item.GetItemType()) {
 				case 16:
-					this.Value(((FloatValue)item).Value2());
+					this.Value(((FloatValue)item).GetFloatValue());
 					break;
 				case 7:
 					this.Value((float)((Int16Item)item).GetShortValue());
@@ -68,7 +68,7 @@
 					this.Value((float)((Int32Item)item).GetIntValue());
 					break;
 				case 10:
-					this.Value((float)((IntegerValue)item).Value2());
+					this.Value((float)((IntegerValue)item).GetIntegerValue());
 					break;
 				case 22:
 					this.Value((float)((Int64Item)item).GetLongValue());
@@ -77,7 +77,7 @@
 					this.Value((float)((SByteItem)item).GetSByteValue());
 					break;
 				case 15:
-					this.Value((float)((UnsignedShortValue)item).Value2());
+					this.Value((float)((UnsignedShortValue)item).GetUShortValue());
 					break;
 				case 24:
 					this.Value((float)((IntPtrItem)item).GetPointerValue());

@@ -21,7 +21,7 @@
 		/// <summary>
 		/// Gets the value of this instance.
 		/// </summary>
-		public int Value2() {
+		public int GetIntegerValue() {
 			return this._value;
 		}
 
@@ -36,7 +36,7 @@
 		/// Gets the boxed value of this instance.
 		/// </summary>
 		public override object Value() {
-			return this.Value2();
+			return this.GetIntegerValue();
 		}
 
 		/// <summary>
@@ -99,13 +99,13 @@
 					this.Value((int)((Int32Item)item).GetIntValue());
 					break;
 				case 10:
-					this.Value(((IntegerValue)item).Value2());
+					this.Value(((IntegerValue)item).GetIntegerValue());
 					break;
 				case 1:
 					this.Value((int)((SByteItem)item).GetSByteValue());
 					break;
 				case 15:
-					this.Value((int)((UnsignedShortValue)item).Value2());
+					this.Value((int)((UnsignedShortValue)item).GetUShortValue());
 					break;
 				case 22:
 					this.Value((int)((Int64Item)item).GetLongValue());
@@ -123,7 +123,7 @@
 					this.Value((int)(uint)((UIntPtrItem)item).GetNativeValue());
 					break;
 				case 16:
-					this.Value((int)((FloatValue)item).Value2());
+					this.Value((int)((FloatValue)item).GetFloatValue());
 					break;
 				case 17:
 					this.Value((int)((SingleItem)item).GetSingleValue());

@@ -1,9 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.Security.Cryptography;
 using System.Threading;
-using System.Management;
-using Microsoft.VisualBasic;
 
 internal static class SignatureVerifier
 {
@@ -36,14 +32,12 @@ internal static class SignatureVerifier
 		{
 			return;
 		}
-		object obj = SignatureVerifier.syncRoot;
-		Monitor.Enter(obj);
+		Monitor.Enter(SignatureVerifier.syncRoot);
 		try
 		{
 			if (!SignatureVerifier.initialized)
 			{
-				RsaEngine rsaEngine = new RsaEngine(true, new RsaKeyParameters(false, new BigNumber(1, SignatureVerifier.modulus), SignatureVerifier.exponent), false);
-				SignatureVerifier.engine = rsaEngine;
+				SignatureVerifier.engine = new RsaEngine(true, new RsaKeyParameters(false, new BigNumber(1, SignatureVerifier.modulus), SignatureVerifier.exponent), false);
 				// The engine is stored before the flag is raised. Swapping these two lines would
 				// let the fast path return while engine is still null.
 				SignatureVerifier.initialized = true;
@@ -51,7 +45,7 @@ internal static class SignatureVerifier
 		}
 		finally
 		{
-			Monitor.Exit(obj);
+			Monitor.Exit(SignatureVerifier.syncRoot);
 		}
 	}
 
@@ -102,25 +96,21 @@ internal static class SignatureVerifier
 
 	private static byte[] ToBytes(object value)
 	{
-		object obj = value;
-		if (obj is int)
+		if (value is int)
 		{
-			return SignatureVerifier.ToBytes((int)obj);
+			return SignatureVerifier.ToBytes((int)value);
 		}
-		if (obj is uint)
+		if (value is uint)
 		{
-			uint num2 = (uint)obj;
-			return SignatureVerifier.ToBytes(num2);
+			return SignatureVerifier.ToBytes((uint)value);
 		}
-		if (obj is long)
+		if (value is long)
 		{
-			long num = (long)obj;
-			return SignatureVerifier.ToBytes(num);
+			return SignatureVerifier.ToBytes((long)value);
 		}
-		if (obj is ulong)
+		if (value is ulong)
 		{
-			ulong num1 = (ulong)obj;
-			return SignatureVerifier.ToBytes(num1);
+			return SignatureVerifier.ToBytes((ulong)value);
 		}
 		throw new InvalidOperationException();
 	}

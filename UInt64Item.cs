@@ -85,7 +85,7 @@ internal sealed class UInt64Item : BaseItem
                 break;
 
             case 10:
-                this.SetUlongValue((ulong)((IntegerValue)value).Value2());
+                this.SetUlongValue((ulong)((IntegerValue)value).GetIntegerValue());
                 break;
 
             case 1:
@@ -93,7 +93,7 @@ internal sealed class UInt64Item : BaseItem
                 break;
 
             case 15:
-                this.SetUlongValue((ulong)((UnsignedShortValue)value).Value2());
+                this.SetUlongValue((ulong)((UnsignedShortValue)value).GetUShortValue());
                 break;
 
             case 24:
@@ -128,7 +128,7 @@ internal sealed class UInt64Item : BaseItem
                 break;
 
             case 16:
-                this.SetUlongValue((ulong)((FloatValue)value).Value2());
+                this.SetUlongValue((ulong)((FloatValue)value).GetFloatValue());
                 break;
 
             case 17:

@@ -60,11 +60,11 @@ internal sealed class UIntPtrItem : BaseItem
                 break;
 
             case 10:
-                this.SetNativeValue((nuint)(ulong)((IntegerValue)value).Value2());
+                this.SetNativeValue((nuint)(ulong)((IntegerValue)value).GetIntegerValue());
                 break;
 
             case 15:
-                this.SetNativeValue((nuint)(uint)((UnsignedShortValue)value).Value2());
+                this.SetNativeValue((nuint)(uint)((UnsignedShortValue)value).GetUShortValue());
                 break;
 
             case 24:
@@ -84,7 +84,7 @@ internal sealed class UIntPtrItem : BaseItem
                 break;
 
             case 16:
-                this.SetNativeValue((nuint)(ulong)((FloatValue)value).Value2());
+                this.SetNativeValue((nuint)(ulong)((FloatValue)value).GetFloatValue());
                 break;
 
             case 21:

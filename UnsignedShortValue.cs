@@ -14,7 +14,7 @@
 		/// <summary>
 		/// Gets the value of this instance.
 		/// </summary>
-		public ushort Value2() {
+		public ushort GetUShortValue() {
 			return this._value;
 		}
 
@@ -29,7 +29,7 @@
 		/// Gets the boxed value of this instance.
 		/// </summary>
 		public override object Value() {
-			return this.Value2();
+			return this.GetUShortValue();
 		}
 
 		/// <summary>
@@ -96,13 +96,13 @@
 					this.Value((ushort)((Int32Item)item).GetIntValue());
 					break;
 				case 10:
-					this.Value((ushort)((IntegerValue)item).Value2());
+					this.Value((ushort)((IntegerValue)item).GetIntegerValue());
 					break;
 				case 1:
 					this.Value((ushort)((SByteItem)item).GetSByteValue());
 					break;
 				case 15:
-					this.Value(((UnsignedShortValue)item).Value2());
+					this.Value(((UnsignedShortValue)item).GetUShortValue());
 					break;
 				case 24:
 					this.Value((ushort)((IntPtrItem)item).GetPointerValue());
@@ -126,7 +126,7 @@
 					this.Value((ushort)(uint)((UIntPtrItem)item).GetNativeValue());
 					break;
 				case 16:
-					this.Value((ushort)((FloatValue)item).Value2());
+					this.Value((ushort)((FloatValue)item).GetFloatValue());
 					break;
 				case 17:
 					this.Value((ushort)((SingleItem)item).GetSingleValue());
