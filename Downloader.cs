@@ -269,7 +269,7 @@ public sealed class Downloader
         FileStream fileStream = new FileStream(srcFilePath, FileMode.Open);
         try
         {
-            if (Downloader.IsPic(fileStream, out suffix) == null)
+            if (Downloader.GetImageFormat(fileStream, out suffix) == null)
             {
                 return;
             }
@@ -314,7 +314,7 @@ public sealed class Downloader
     /// and any unmatched pair falls back to ".png". Reading starts at the stream's current
     /// position, so fs must be at its start.
     /// </summary>
-    private static System.Drawing.Imaging.ImageFormat IsPic(FileStream fs, out string strSuffix)
+    private static System.Drawing.Imaging.ImageFormat GetImageFormat(FileStream fs, out string strSuffix)
     {
         byte[] array = new byte[2];
         fs.Read(array, 0, array.Length);
@@ -355,7 +355,7 @@ public sealed class Downloader
     /// Decides from the decoded image's RawFormat rather than raw bytes. Any format other than
     /// these four yields null and an empty suffix.
     /// </summary>
-    private static System.Drawing.Imaging.ImageFormat _IsPic(System.Drawing.Image theImage, out string strSuffix)
+    private static System.Drawing.Imaging.ImageFormat GetImageFormat(System.Drawing.Image theImage, out string strSuffix)
     {
         if (theImage.RawFormat.Equals(System.Drawing.Imaging.ImageFormat.Jpeg))
         {

@@ -9,22 +9,22 @@ namespace Code.Core
         /// Writes the HTML as a PDF to path, overwriting any existing file; the HTML goes into a
         /// fresh empty document, so nothing from earlier calls carries over.
         /// </summary>
-        public static void GetPdf(string str, string path)
+        public static void GetPdf(string html, string path)
         {
             Document doc = new Document();
             DocumentBuilder builder = new DocumentBuilder(doc);
-            builder.InsertHtml(str);
+            builder.InsertHtml(html);
             doc.Save(path, SaveFormat.Pdf);
         }
 
         /// <summary>
         /// Same conversion as GetPdf but saves as .docx, whatever extension path has.
         /// </summary>
-        public static void GetDoc(string str, string path)
+        public static void GetDoc(string html, string path)
         {
             Document doc = new Document();
             DocumentBuilder builder = new DocumentBuilder(doc);
-            builder.InsertHtml(str);
+            builder.InsertHtml(html);
             doc.Save(path, SaveFormat.Docx);
         }
     }
